@@ -1,0 +1,9 @@
+namespace Utilities.Expressions
+{
+	public enum AccessModifier
+	{
+		None,
+		Private, Protected,
+		Internal, Public
+	}
+}

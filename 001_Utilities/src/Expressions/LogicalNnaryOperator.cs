@@ -1,0 +1,8 @@
+namespace Utilities.Expressions
+{
+	public enum LogicalNnaryOperator
+	{
+		AND = 200,
+		OR = 201,
+	}
+}

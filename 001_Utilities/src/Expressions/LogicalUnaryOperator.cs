@@ -1,0 +1,7 @@
+namespace Utilities.Expressions
+{
+	public enum LogicalUnaryOperator
+	{
+		NOT = 200,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Utilities.Expressions
+{
+	public enum MethodModifier
+	{
+		None,
+		Static, Abstract,Virtual,Override
+	}
+}
