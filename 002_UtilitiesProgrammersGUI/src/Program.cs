@@ -76,7 +76,7 @@ namespace UtilitiesProgrammersGUI
         /// </summary>
         static void WriteEnum(CodeWriter codeWriter, Type type)
         {
-            codeWriter.WriteEnum(AccessModifier.PUBLIC, type.Name, type.GetEnumNames());
+            codeWriter.WriteEnum(AccessModifier.Public, type.Name, type.GetEnumNames());
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace UtilitiesProgrammersGUI
             StringExpression fieldName;
             bool extendsObject;
 
-            codeWriter.StartClass(AccessModifier.PUBLIC, type.Name);
+            codeWriter.StartClass(AccessModifier.Public, type.Name);
 
             props = type.GetProperties();
             for (int i = 0; i < props.Length; i++)
@@ -104,11 +104,11 @@ namespace UtilitiesProgrammersGUI
                 extendsObject = propertyType.IsPrimitive || propertyType.IsEnum;
                 if (!extendsObject)
                 {
-                    codeWriter.WriteField(AccessModifier.PRIVATE, propertyType, fieldName, new ConstructorExpression(propertyType));
+                    codeWriter.WriteField(AccessModifier.Private, propertyType, fieldName, new ConstructorExpression(propertyType));
                 }
                 else
                 {
-                    codeWriter.WriteField(AccessModifier.PRIVATE, propertyType, fieldName);
+                    codeWriter.WriteField(AccessModifier.Private, propertyType, fieldName);
                 }
             }
 
@@ -122,7 +122,7 @@ namespace UtilitiesProgrammersGUI
                 prop = props[i];
                 propertyType = prop.PropertyType;
                 fieldName = GetFieldName(prop);
-                codeWriter.WriteProperty(AccessModifier.PUBLIC, propertyType, new StringExpression(prop.Name), fieldName);
+                codeWriter.WriteProperty(AccessModifier.Public, propertyType, new StringExpression(prop.Name), fieldName);
             }
 
             codeWriter.EndBlock();
@@ -141,7 +141,7 @@ namespace UtilitiesProgrammersGUI
             string variableName = type.Name;
             parameters.Add(objArgument, type);
             parameters.Add(writerArgument, typeof(BinaryWriter));
-            codeWriter.StartMethod(AccessModifier.PUBLIC, "Serialize", parameters);
+            codeWriter.StartMethod(AccessModifier.Public, "Serialize", parameters);
             PropertyInfo[] props;
             PropertyInfo prop;
             Type propertyType;
@@ -209,7 +209,7 @@ namespace UtilitiesProgrammersGUI
                 propertyLength = new CallMethodExpression(property, "length");
                 WritePropertySerialization(propertyLength, typeof(int), writer, codeWriter);
 
-                codeWriter.WriteIfStart(new LogicalBinaryExpression(propertyLength, LogicalBinaryOperator.NEQ, new StringExpression("0")));
+                codeWriter.WriteIfStart(new LogicalBinaryExpression(propertyLength, LogicalBinaryOperator.NOT_EQUAL, new StringExpression("0")));
                 codeWriter.WriteExpression(new CallMethodExpression(writer, "writeBytes", property));
                 codeWriter.EndBlock();
             }
@@ -262,7 +262,7 @@ namespace UtilitiesProgrammersGUI
             string abbrev = type.Name;
             parameters.Add(objArgument, type);
             parameters.Add(readerArgument, typeof(BinaryReader));
-            codeWriter.StartMethod(AccessModifier.PUBLIC, "Deserialize", parameters);
+            codeWriter.StartMethod(AccessModifier.Public, "Deserialize", parameters);
             PropertyInfo[] props;
             PropertyInfo prop;
             Type propertyType;
@@ -325,8 +325,8 @@ namespace UtilitiesProgrammersGUI
 
             iIndex = new StringExpression("i");
             codeWriter.StartForLoop(typeof(int), iIndex, new StringExpression("0"),
-                new LogicalBinaryExpression(iIndex, LogicalBinaryOperator.LT, countVariable),
-                new ValueUnaryExpression(ValueUnaryOperator.POSTINCREMENT, iIndex));
+                new LogicalBinaryExpression(iIndex, LogicalBinaryOperator.LESS_THEN, countVariable),
+                new ValueUnaryExpression(ValueUnaryOperator.INC_POS, iIndex));
             listObj = new StringExpression("listObj");
             // Value types and strings are declared without an initializer; other item types are
             // constructed so a nested Deserialize can fill them.
@@ -373,7 +373,7 @@ namespace UtilitiesProgrammersGUI
                     reader, typeof(int), propertyName));//Read the length of the string
                 stringVariable = new StringExpression("result");
                 codeWriter.WriteVariableDeclaration(typeof(string), stringVariable, new StringExpression("\"\"")); ;
-                codeWriter.WriteIfStart(new LogicalBinaryExpression(sizeVariable, LogicalBinaryOperator.NEQ, new StringExpression("0")));
+                codeWriter.WriteIfStart(new LogicalBinaryExpression(sizeVariable, LogicalBinaryOperator.NOT_EQUAL, new StringExpression("0")));
                 byteBuf = new StringExpression("bytes");
                 codeWriter.WriteVariableDeclaration(typeof(byte[]), byteBuf, new ArrayInitializationExpression(typeof(byte[]), sizeVariable));
                 codeWriter.WriteExpression(new CallMethodExpression(reader, "readBytes", byteBuf, new StringExpression("0"), sizeVariable));
@@ -427,14 +427,14 @@ namespace UtilitiesProgrammersGUI
             StringExpression objArgument = new StringExpression("obj");
             IDictionary<StringExpression, Type> parameters = new Dictionary<StringExpression, Type>();
             parameters.Add(objArgument, typeof(object));
-            codeWriter.StartMethod(AccessModifier.PUBLIC, MethodModifier.OVERRIDE, typeof(bool), "Equals", parameters);
-            LogicalBinaryExpression logicalExpression2 = new LogicalBinaryExpression(objArgument, LogicalBinaryOperator.EQ, StringExpression.THIS);
+            codeWriter.StartMethod(AccessModifier.Public, MethodModifier.Override, typeof(bool), "Equals", parameters);
+            LogicalBinaryExpression logicalExpression2 = new LogicalBinaryExpression(objArgument, LogicalBinaryOperator.EQUAL, StringExpression.THIS);
             codeWriter.WriteIfStart(logicalExpression2);
             codeWriter.WriteReturn(StringExpression.TRUE);
             codeWriter.EndBlock();
             codeWriter.WriteNewLine();
             LogicalNnaryExpression logicalExpression = new LogicalNnaryExpression();
-            logicalExpression.Add(new LogicalBinaryExpression(objArgument, LogicalBinaryOperator.EQ, StringExpression.NULL), LogicalNnaryOperator.OR);
+            logicalExpression.Add(new LogicalBinaryExpression(objArgument, LogicalBinaryOperator.EQUAL, StringExpression.NULL), LogicalNnaryOperator.OR);
             logicalExpression.Add(new NotExpression(new LogicalBinaryExpression(objArgument, LogicalBinaryOperator.IS, new StringExpression(type.Name))));
             codeWriter.WriteIfStart(logicalExpression);
             codeWriter.WriteReturn(StringExpression.FALSE);
@@ -481,7 +481,7 @@ namespace UtilitiesProgrammersGUI
         /// </summary>
         static void WriteGetHashCode(CodeWriter codeWriter, Type type)
         {
-            codeWriter.StartMethod(AccessModifier.PUBLIC, MethodModifier.OVERRIDE, typeof(int), "GetHashCode");
+            codeWriter.StartMethod(AccessModifier.Public, MethodModifier.Override, typeof(int), "GetHashCode");
             PropertyInfo[] props = type.GetProperties();
             ValueNnaryExpression expression = new ValueNnaryExpression();
             foreach (var property in props.IndexedEnumerable())
@@ -494,7 +494,7 @@ namespace UtilitiesProgrammersGUI
                 }
                 else
                 {
-                    expression.Add(valueExpression, ValueNnaryOperator.SUM);
+                    expression.Add(valueExpression, ValueNnaryOperator.ADD);
                 }
             }
             codeWriter.WriteReturn(expression);

@@ -1,14 +1,6 @@
 namespace Utilities.Expressions
 {
     /// <summary>
-    /// Two-operand form; NnaryExpression covers chains of more than two operands.
-    /// </summary>
-    public enum LogicalBinaryOperator
-    {
-        AND, OR
-    }
-
-    /// <summary>
     /// EBNF: bool-bin-op = 'and' | 'or'
     /// </summary>
     public class LogicalBinaryExpression : LogicalExpression

@@ -1,18 +1,6 @@
 namespace Utilities.Expressions
 {
     /// <summary>
-    /// EBNF: unary-operator = '!' | '+' | '-'
-    /// </summary>
-    public enum UnaryOperator
-    {
-        /// <summary>
-        /// Declaration order fixes the numeric values that ValueUnaryExpression casts onto through
-        /// ValueUnaryOperator.
-        /// </summary>
-        NOT, PLUS, MINUS
-    }
-
-    /// <summary>
     /// EBNF: unary-exp = unary-op, value-method
     /// </summary>
     public class UnaryExpression : ValueExpression
@@ -61,8 +49,8 @@ namespace Utilities.Expressions
     public class ValueUnaryExpression : UnaryExpression
     {
         /// <summary>
-        /// The cast requires ValueUnaryOperator values to match PLUS and MINUS here; brackets are
-        /// always off.
+        /// The cast requires ValueUnaryOperator values to match the UnaryOperator values of the
+        /// same names; brackets are always off.
         /// </summary>
         public ValueUnaryExpression(ValueUnaryOperator oprtr, ValueExpression oprnd)
             : base((UnaryOperator)oprtr, oprnd, false)

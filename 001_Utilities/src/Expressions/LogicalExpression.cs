@@ -1,0 +1,6 @@
+namespace Utilities.Expressions
+{
+	public interface LogicalExpression : ValueExpression
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Utilities.Expressions
+{
+	public interface ValueExpression : Expression
+	{
+	}
+}
