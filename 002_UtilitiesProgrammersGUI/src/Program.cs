@@ -179,13 +179,13 @@ namespace UtilitiesProgrammersGUI
         }
 
         /// <summary>
-        /// Writes the element count with the write method chosen for the item type, not for int,
-        /// and then each element inside a foreach loop.
+        /// Writes the element count with the write method for int, as the countOf&lt;Name&gt; read
+        /// in deserialization expects, and then each element inside a foreach loop.
         /// </summary>
         static void WriteEnumerableSerialization(CodeWriter codeWriter, StringExpression writer, ValueExpression size, Type enumerableType, ValueExpression property)
         {
             StringExpression listObj;
-            string ioMethodName = GetWriteMethodName(codeWriter, enumerableType);
+            string ioMethodName = GetWriteMethodName(codeWriter, typeof(int));
 
             codeWriter.WriteExpression(new CallMethodExpression(writer, ioMethodName, size));
             listObj = new StringExpression("listObj");
