@@ -28,6 +28,8 @@ namespace Tests
 			Assert.Contains("public class MyChildObject {", java);
 			Assert.Contains("public class MyObject {", java);
 			Assert.Contains("public boolean equals(Object obj) {", java);
+			Assert.Contains("public int hashCode() {", java);
+			Assert.Contains("return getMyChildField().hashCode();", java);
 			Assert.Contains("writer.writeInt(obj.getMyListField().size());", java);
 			Assert.Contains("writer.writeLong(listObj);", java);
 			Assert.Contains("public void deserialize(MyObject obj, DataInputStream reader) {", java);

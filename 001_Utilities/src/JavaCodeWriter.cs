@@ -43,7 +43,7 @@ namespace Utilities
 			}
 			if(!MethodConverter.ContainsKey("GetHashCode"))
 			{
-				MethodConverter.Add("GetHashCode","hashcode");
+				MethodConverter.Add("GetHashCode","hashCode");
 			}
 			if(!MethodConverter.ContainsKey("GetType"))
 			{
