@@ -444,12 +444,11 @@ namespace Utilities {
 					// Write resets LineColumn through WriteNewLine, so the column count now
 					// reflects the new line only.
 					Write("\t"); // already counts as a newline.
-					// A trailing space leaves no tail to move. Otherwise the tail is appended
-					// straight to LineWriter and is not added to LineColumn, so the count on the
-					// continued line is short by the tail's length.
+					// A trailing space leaves no tail to move. Otherwise the tail goes through
+					// Write, so LineColumn counts it on the continued line.
 					if (lastWhiteSpace < currentLine.Length - 1) {
 						string secondPart = currentLine.Substring(lastWhiteSpace + 1);
-						LineWriter.Append(secondPart);
+						Write(secondPart);
 					}
 				}
 			}
