@@ -51,6 +51,7 @@ namespace Tests
 			var items = new object[] { 5, new List<int> { 6, 9 } };
 			Assert.Equal(5 ^ 6 ^ 9, items.GetAggregatedHashCode());
 			Assert.Equal(5 ^ 6 ^ 9, new object().GetPropertiesBasedHashCode(items));
+			Assert.Equal(5 ^ 9, new object().GetPropertiesBasedHashCode(5, null, 9));
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace Utilities
 
 			foreach(var entry in extendedObject.IndexedEnumerable())
 			{
-				result.Append(entry.Value.ToString());
+				result.Append(entry.Value);
 				if(!entry.IsLast)
 				{
 					result.Append(",");
@@ -44,7 +44,7 @@ namespace Utilities
 				}
 				else
 				{
-					result = result ^ subObject.GetHashCode();
+					result = result ^ (subObject == null ? 0 : subObject.GetHashCode());
 				}
 			}
 

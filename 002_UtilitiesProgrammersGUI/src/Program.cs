@@ -366,17 +366,17 @@ namespace UtilitiesProgrammersGUI
             extendsObject = type == typeof(string) && codeWriter is JavaCodeWriter;
             if (extendsObject)
             {
-                sizeVariable = new StringExpression(string.Format("countOf{0}", propertyName.TheStringExpression));
+                sizeVariable = new StringExpression(string.Format("lengthOf{0}", propertyName.TheStringExpression));
                 // The recursive call for int always returns a read expression, so the length is
                 // read before the byte buffer is sized.
                 codeWriter.WriteVariableDeclaration(typeof(int), sizeVariable, WriteFieldDeserialization(codeWriter, sizeVariable,
                     reader, typeof(int), propertyName));//Read the length of the string
-                stringVariable = new StringExpression("result");
+                stringVariable = new StringExpression(string.Format("resultOf{0}", propertyName.TheStringExpression));
                 codeWriter.WriteVariableDeclaration(typeof(string), stringVariable, new StringExpression("\"\"")); ;
                 codeWriter.WriteIfStart(new LogicalBinaryExpression(sizeVariable, LogicalBinaryOperator.NOT_EQUAL, new StringExpression("0")));
                 byteBuf = new StringExpression("bytes");
                 codeWriter.WriteVariableDeclaration(typeof(byte[]), byteBuf, new ArrayInitializationExpression(typeof(byte[]), sizeVariable));
-                codeWriter.WriteExpression(new CallMethodExpression(reader, "readBytes", byteBuf, new StringExpression("0"), sizeVariable));
+                codeWriter.WriteExpression(new CallMethodExpression(reader, "readFully", byteBuf, new StringExpression("0"), sizeVariable));
                 codeWriter.WriteAssignment(stringVariable, new ConstructorExpression(typeof(string), byteBuf));
                 codeWriter.EndBlock();
 
