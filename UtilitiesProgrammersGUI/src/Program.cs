@@ -138,7 +138,6 @@ namespace UtilitiesProgrammersGUI
             StringExpression objArgument = new StringExpression("obj");
             StringExpression writerArgument = new StringExpression("writer");
             IDictionary<StringExpression, Type> parameters = new Dictionary<StringExpression, Type>();
-            string variableName = type.Name;
             parameters.Add(objArgument, type);
             parameters.Add(writerArgument, typeof(BinaryWriter));
             codeWriter.StartMethod(AccessModifier.Public, "Serialize", parameters);
@@ -196,7 +195,6 @@ namespace UtilitiesProgrammersGUI
 
         static void WritePropertySerialization(ValueExpression property, Type type, StringExpression writer, CodeWriter codeWriter)
         {
-            string variableName = type.Name;
             ValueExpression propertyLength;
             bool extendsObject;
 
@@ -259,7 +257,6 @@ namespace UtilitiesProgrammersGUI
             StringExpression objArgument = new StringExpression("obj");
             StringExpression readerArgument = new StringExpression("reader");
             IDictionary<StringExpression, Type> parameters = new Dictionary<StringExpression, Type>();
-            string abbrev = type.Name;
             parameters.Add(objArgument, type);
             parameters.Add(readerArgument, typeof(BinaryReader));
             codeWriter.StartMethod(AccessModifier.Public, "Deserialize", parameters);
@@ -357,7 +354,6 @@ namespace UtilitiesProgrammersGUI
             Type type, StringExpression propertyName)
         {
             ValueExpression readResult = null;
-            string variableName = type.Name;
             StringExpression sizeVariable;
             StringExpression stringVariable;
             StringExpression byteBuf;
