@@ -89,7 +89,6 @@ namespace UtilitiesProgrammersGUI
             PropertyInfo prop;
             Type propertyType;
             StringExpression fieldName;
-            bool extendsObject;
 
             codeWriter.StartClass(AccessModifier.Public, type.Name);
 
@@ -101,8 +100,7 @@ namespace UtilitiesProgrammersGUI
                 fieldName = GetFieldName(prop);
                 // Primitives and enums get no initializer; every other type, strings included, is
                 // given a constructor call as its field initializer.
-                extendsObject = propertyType.IsPrimitive || propertyType.IsEnum;
-                if (!extendsObject)
+                if (!(propertyType.IsPrimitive || propertyType.IsEnum))
                 {
                     codeWriter.WriteField(AccessModifier.Private, propertyType, fieldName, new ConstructorExpression(propertyType));
                 }
@@ -156,9 +154,7 @@ namespace UtilitiesProgrammersGUI
                 propertyType = prop.PropertyType;
                 propertyName = prop.Name;
                 objProperty = new GetPropertyExpression(objArgument, new StringExpression(propertyName));
-                // Despite the name, extendsObject is true for every type that is not a collection.
-                bool extendsObject = !IsGenericList(propertyType);
-                if (!extendsObject)
+                if (IsGenericList(propertyType))
                 {
                     // Collections are written as a count followed by each item, which matches the
                     // countOf<Name> read loop in deserialization.
@@ -196,12 +192,10 @@ namespace UtilitiesProgrammersGUI
         static void WritePropertySerialization(ValueExpression property, Type type, StringExpression writer, CodeWriter codeWriter)
         {
             ValueExpression propertyLength;
-            bool extendsObject;
 
             // Java strings are written as an int length followed by raw bytes; writeBytes is
             // skipped for empty strings, and the reader skips its byte read when the length is 0.
-            extendsObject = type == typeof(string) && codeWriter is JavaCodeWriter;
-            if (extendsObject)
+            if (type == typeof(string) && codeWriter is JavaCodeWriter)
             {
 
                 propertyLength = new CallMethodExpression(property, "length");
@@ -213,11 +207,9 @@ namespace UtilitiesProgrammersGUI
             }
             else
             {
-                extendsObject = IsSimpleSerialization(type);
-                if (extendsObject)
+                if (IsSimpleSerialization(type))
                 {
-                    extendsObject = type.IsEnum;
-                    if (extendsObject)
+                    if (type.IsEnum)
                     {
                         // Enums travel as their int value, so reordering the enum members changes
                         // what old data decodes to.
@@ -225,8 +217,7 @@ namespace UtilitiesProgrammersGUI
                     }
                     else
                     {
-                        extendsObject = type == typeof(DateTime);
-                        if (extendsObject)
+                        if (type == typeof(DateTime))
                         {
                             // DateTime is written as a long: Ticks in C#, getTime-style Time in
                             // Java. The two values have different units, so streams from the two
@@ -276,9 +267,8 @@ namespace UtilitiesProgrammersGUI
                 propertyType = prop.PropertyType;
                 propertyName = new StringExpression(prop.Name);
                 objProperty = new GetPropertyExpression(objArgument, propertyName);
-                bool extendsObject = !IsGenericList(propertyType);
 
-                if (!extendsObject)
+                if (IsGenericList(propertyType))
                 {
                     enumerableItemType = propertyType.GetGenericArguments()[0];
                     readResult = WriteEnumerableDeserialization(codeWriter, readerArgument, prop, propertyName, enumerableItemType);
@@ -293,8 +283,7 @@ namespace UtilitiesProgrammersGUI
 
                     // A null result means the value was deserialized in place through a nested
                     // Deserialize call, so nothing is assigned.
-                    extendsObject = enumeration != null;
-                    if (extendsObject)
+                    if (enumeration != null)
                     {
                         codeWriter.WriteExpression(new SetPropertyExpression(objArgument, propertyName,
                             enumeration));
@@ -314,7 +303,6 @@ namespace UtilitiesProgrammersGUI
         {
             StringExpression countVariable, iIndex, listObj;
             ValueExpression readResult;
-            bool extendsObject;
 
             countVariable = new StringExpression(string.Format("countOf{0}", property.Name));
             codeWriter.WriteVariableDeclaration(typeof(int), countVariable,
@@ -327,8 +315,7 @@ namespace UtilitiesProgrammersGUI
             listObj = new StringExpression("listObj");
             // Value types and strings are declared without an initializer; other item types are
             // constructed so a nested Deserialize can fill them.
-            extendsObject = !enumerableType.IsValueType && enumerableType != typeof(string);
-            if (!extendsObject)
+            if (enumerableType.IsValueType || enumerableType == typeof(string))
             {
                 codeWriter.WriteVariableDeclaration(enumerableType, listObj);
             }
@@ -338,8 +325,7 @@ namespace UtilitiesProgrammersGUI
             }
 
             readResult = WriteFieldDeserialization(codeWriter, listObj, reader, enumerableType, propertyName);
-            extendsObject = readResult != null;
-            if (extendsObject)
+            if (readResult != null)
             {
                 codeWriter.WriteAssignment(listObj, readResult);
             }
@@ -357,10 +343,8 @@ namespace UtilitiesProgrammersGUI
             StringExpression sizeVariable;
             StringExpression stringVariable;
             StringExpression byteBuf;
-            bool extendsObject;
 
-            extendsObject = type == typeof(string) && codeWriter is JavaCodeWriter;
-            if (extendsObject)
+            if (type == typeof(string) && codeWriter is JavaCodeWriter)
             {
                 sizeVariable = new StringExpression(string.Format("lengthOf{0}", propertyName.TheStringExpression));
                 // The recursive call for int always returns a read expression, so the length is
@@ -380,19 +364,16 @@ namespace UtilitiesProgrammersGUI
             }
             else
             {
-                extendsObject = IsSimpleSerialization(type);
-                if (extendsObject)
+                if (IsSimpleSerialization(type))
                 {
-                    extendsObject = type.IsEnum;
-                    if (extendsObject)
+                    if (type.IsEnum)
                     {
                         readResult = new CastExpression(type, 
                             new CallMethodExpression(reader, GetReadMethodName(codeWriter, typeof(int))));
                     }
                     else
                     {
-                        extendsObject = type == typeof(DateTime);
-                        if (extendsObject)
+                        if (type == typeof(DateTime))
                         {
                             // Mirrors serialization: a long is read back and passed to the
                             // DateTime constructor.
@@ -453,9 +434,8 @@ namespace UtilitiesProgrammersGUI
                 propertyName = new StringExpression(prop.Name);
                 // For C# collections, SequenceEqual compares element by element, since List.Equals
                 // compares references only; Java list equals already compares contents.
-                bool extendsObject = IsGenericList(propertyType) && codeWriter is CSharpCodeWriter;
                 equalsMethod = "Equals";
-                if (extendsObject)
+                if (IsGenericList(propertyType) && codeWriter is CSharpCodeWriter)
                 {
                     equalsMethod = "SequenceEqual";
                 }
