@@ -258,7 +258,7 @@ namespace UtilitiesProgrammersGUI
             GetPropertyExpression objProperty;
             Type enumerableItemType;
             StringExpression readResult;
-            ValueExpression enumeration;
+            ValueExpression propertyValue;
 
             props = type.GetProperties();
             for (int i = 0; i < props.Length; i++)
@@ -279,14 +279,14 @@ namespace UtilitiesProgrammersGUI
                 }
                 else
                 {
-                    enumeration = WriteFieldDeserialization(codeWriter, objProperty, readerArgument, propertyType, propertyName);
+                    propertyValue = WriteFieldDeserialization(codeWriter, objProperty, readerArgument, propertyType, propertyName);
 
                     // A null result means the value was deserialized in place through a nested
                     // Deserialize call, so nothing is assigned.
-                    if (enumeration != null)
+                    if (propertyValue != null)
                     {
                         codeWriter.WriteExpression(new SetPropertyExpression(objArgument, propertyName,
-                            enumeration));
+                            propertyValue));
                     }
                 }
             }
@@ -405,8 +405,8 @@ namespace UtilitiesProgrammersGUI
             IDictionary<StringExpression, Type> parameters = new Dictionary<StringExpression, Type>();
             parameters.Add(objArgument, typeof(object));
             codeWriter.StartMethod(AccessModifier.Public, MethodModifier.Override, typeof(bool), "Equals", parameters);
-            LogicalBinaryExpression logicalExpression2 = new LogicalBinaryExpression(objArgument, LogicalBinaryOperator.EQUAL, StringExpression.THIS);
-            codeWriter.WriteIfStart(logicalExpression2);
+            LogicalBinaryExpression sameObjectExpression = new LogicalBinaryExpression(objArgument, LogicalBinaryOperator.EQUAL, StringExpression.THIS);
+            codeWriter.WriteIfStart(sameObjectExpression);
             codeWriter.WriteReturn(StringExpression.TRUE);
             codeWriter.EndBlock();
             codeWriter.WriteNewLine();
@@ -424,7 +424,7 @@ namespace UtilitiesProgrammersGUI
             Type propertyType;
             StringExpression propertyName;
             string equalsMethod;
-            NotExpression logicalExpression3;
+            NotExpression propertyDiffersExpression;
             
             props = type.GetProperties();
             for (int i = 0; i < props.Length; i++)
@@ -441,8 +441,8 @@ namespace UtilitiesProgrammersGUI
                 }
                 // The left side calls Equals on this instance's own property, so a null property
                 // value there fails at run time in the generated code.
-                logicalExpression3 = new NotExpression(new CallMethodExpression(new GetPropertyExpression(propertyName), equalsMethod, new GetPropertyExpression(realObjArgument, propertyName)));
-                codeWriter.WriteIfStart(logicalExpression3);
+                propertyDiffersExpression = new NotExpression(new CallMethodExpression(new GetPropertyExpression(propertyName), equalsMethod, new GetPropertyExpression(realObjArgument, propertyName)));
+                codeWriter.WriteIfStart(propertyDiffersExpression);
                 codeWriter.WriteReturn(StringExpression.FALSE);
                 codeWriter.EndBlock();
             }
