@@ -547,9 +547,8 @@ namespace UtilitiesProgrammersGUI
         {
             if (codeWriter is CSharpCodeWriter)
             {
-                // The format string has no placeholder, so this always yields "Write", and
-                // overload resolution on BinaryWriter picks the right method.
-                return (string.Format("Write", type.Name));
+                // Always "Write": overload resolution on BinaryWriter picks the right method.
+                return "Write";
             }
             else
             {
