@@ -453,7 +453,7 @@ namespace UtilitiesProgrammersGUI
 
         /// <summary>
         /// The hash is the sum of the property hash codes. Only the last term is added without the
-        /// SUM operator, so no operator trails it.
+        /// ADD operator, so no operator trails it.
         /// </summary>
         static void WriteGetHashCode(CodeWriter codeWriter, Type type)
         {
